@@ -47,11 +47,12 @@ namespace BepInEx.Configuration {
     // Gives the value of the file's "key = value" line, or appends that line with the default.
     public ConfigEntry<T> Bind<T>(string section, string key, T defaultValue, string description) {
       File.AppendAllText(path, "");
-      foreach (string line in File.ReadAllLines(path)) {
+      string text = File.ReadAllText(path);
+      foreach (string line in text.Split('\n')) {
         string[] parts = line.Split('=');
         if (parts[0].Trim() == key) return new ConfigEntry<T> {Value = (T)Convert.ChangeType(parts[1].Trim(), typeof(T))};
       }
-      string header = File.ReadAllText(path).Contains($"[{section}]") ? "" : $"[{section}]\n";
+      string header = text.Contains($"[{section}]") ? "" : $"[{section}]\n";
       File.AppendAllText(path, $"{header}## {description}\n{key} = {defaultValue}\n");
       return new ConfigEntry<T> {Value = defaultValue};
     }
