@@ -25,7 +25,7 @@ namespace LanreLio {
     /// <summary>
     /// One generator is shared by both kinds of box and picks their random placement.
     /// </summary>
-    private Xoroshiro128Plus hkRNG;
+    private Xoroshiro128Plus rng;
 
     public void Awake() {
       Log.Init(base.Logger);
@@ -74,12 +74,12 @@ namespace LanreLio {
     }
 
     private void SpawnLockbox() {
-      DirectorCore.instance.TrySpawnObject(new DirectorSpawnRequest(LegacyResourcesAPI.Load<SpawnCard>("SpawnCards/InteractableSpawnCard/iscLockbox"), new DirectorPlacementRule {placementMode = DirectorPlacementRule.PlacementMode.Random}, hkRNG));
+      DirectorCore.instance.TrySpawnObject(new DirectorSpawnRequest(LegacyResourcesAPI.Load<SpawnCard>("SpawnCards/InteractableSpawnCard/iscLockbox"), new DirectorPlacementRule {placementMode = DirectorPlacementRule.PlacementMode.Random}, rng));
     }
 
     private void SpawnLockboxVoid() {
       Log.LogInfo("Trying to spawn new void lockbox");
-      DirectorCore.instance.TrySpawnObject(new DirectorSpawnRequest(LegacyResourcesAPI.Load<SpawnCard>("SpawnCards/InteractableSpawnCard/iscLockboxVoid"), new DirectorPlacementRule {placementMode = DirectorPlacementRule.PlacementMode.Random}, hkRNG));
+      DirectorCore.instance.TrySpawnObject(new DirectorSpawnRequest(LegacyResourcesAPI.Load<SpawnCard>("SpawnCards/InteractableSpawnCard/iscLockboxVoid"), new DirectorPlacementRule {placementMode = DirectorPlacementRule.PlacementMode.Random}, rng));
       // This message is logged even when TrySpawnObject places nothing.
       Log.LogInfo("Succesfully spawned new void lockbox");
     }
@@ -95,7 +95,7 @@ namespace LanreLio {
       byte[] bytes = new byte[8];
       random.NextBytes(bytes);
       // Only eight random bytes seed the generator, so one ulong seeds it per game session.
-      this.hkRNG = new Xoroshiro128Plus(BitConverter.ToUInt64(bytes, 0));
+      this.rng = new Xoroshiro128Plus(BitConverter.ToUInt64(bytes, 0));
       Log.LogInfo("RNG created succesfully");
     }
 
