@@ -63,8 +63,8 @@ namespace LanreLio {
       InventoryItemCount itemCount = new InventoryItemCount();
       // Every character master is counted, not only players, so any master holding the item adds
       // to the totals.
-      foreach (CharacterMaster player in CharacterMaster.readOnlyInstancesList) {
-        int amount = player.inventory.GetItemCount(item);
+      foreach (CharacterMaster master in CharacterMaster.readOnlyInstancesList) {
+        int amount = master.inventory.GetItemCount(item);
         if (amount > 0) {
           itemCount.numberOfInventories += 1;
           itemCount.numberOfItems += amount;
